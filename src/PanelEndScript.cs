@@ -240,6 +240,7 @@ public class PanelEndScript : MonoBehaviour {
                     googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.medal_10);
 
             }
+            settings.MyMedalGold++;
 
 
 

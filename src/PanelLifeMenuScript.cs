@@ -36,7 +36,8 @@ public class PanelLifeMenuScript : MonoBehaviour
     {
         myAnimator.Play("popUpPanelUpgrade", 0, 0f);
 
-        // Price turns red when gems are short; it is never set back to another colour here.
+        // Price turns red when gems are short.
+        textPrice.color = Color.white;
         if (settings.MyDiamond < 12)
         {
             textPrice.color = redColor;

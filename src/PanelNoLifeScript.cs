@@ -48,7 +48,7 @@ public class PanelNoLifeScript : MonoBehaviour
         }
         else
         {
-            priceButton.color = colorRed;
+            priceButton.color = Color.white;
         }
         mainGO.SetActive(true);
     }

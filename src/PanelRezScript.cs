@@ -100,8 +100,6 @@ public class PanelRezScript : MonoBehaviour
 
     public void RezMe()
     {
-        // freeRez is never cleared here, so a free revive stays free for as long as this panel
-        // exists.
         if (settings.MyDiamond >= 7 || freeRez)
         {
 
@@ -113,6 +111,7 @@ public class PanelRezScript : MonoBehaviour
             };
                 FirebaseAnalytics.LogEvent("emerald_rez", Params);
             }
+            freeRez = false;
 
             // Cancels the pending Hide so the death is not counted after the revive.
             CancelInvoke();
@@ -142,9 +141,7 @@ public class PanelRezScript : MonoBehaviour
         for (int i = 0; i < allRespawn.Length; i++)
         {
             dist = (allRespawn[i].position - PlayerTransform.position).magnitude ;
-            // A point placed exactly at the origin looks like "none found yet" and may be replaced
-            // by a farther one.
-            if ((FindRez == Vector3.zero) || distFind > dist){
+            if ((distFind < 0) || distFind > dist){
                 
                 distFind = dist;
                 FindRez = allRespawn[i].position;

@@ -44,10 +44,15 @@ namespace UnityEngine.Purchasing {
 	}
 
 	public class ProductMetadata {
-		public string localizedPriceString { get; }
+		readonly string id;
 
-		internal ProductMetadata (string localizedPriceString) {
-			this.localizedPriceString = localizedPriceString;
+		/// <summary>The price the store's list holds for the product now, or empty.</summary>
+		public string localizedPriceString {
+			get { return UnityPurchasing.prices.GetValueOrDefault(id, string.Empty); }
+		}
+
+		internal ProductMetadata (string id) {
+			this.id = id;
 		}
 	}
 
@@ -108,16 +113,15 @@ namespace UnityEngine.Purchasing {
 
 	public static class UnityPurchasing {
 
-		/// <summary>Host: the stand-in store's price list, product id -> localized price text. Set it
-		/// before the store initialises; an id with no price gets an empty price string.</summary>
+		/// <summary>Host: the stand-in store's price list, product id -> localized price text; an id
+		/// with no price gets an empty price string.</summary>
 		public static readonly Dictionary<string, string> prices = new Dictionary<string, string>();
 
-		/// <summary>Answers listener.OnInitialized at once, with the builder's products priced from
-		/// the price list.</summary>
+		/// <summary>Answers listener.OnInitialized at once, with the builder's products.</summary>
 		public static void Initialize (IStoreListener listener, ConfigurationBuilder builder) {
 			List<Product> products = new List<Product>();
 			foreach (ProductDefinition definition in builder.products) {
-				products.Add(new Product(definition, new ProductMetadata(prices.GetValueOrDefault(definition.id, string.Empty))));
+				products.Add(new Product(definition, new ProductMetadata(definition.id)));
 			}
 			Store store = new Store(new ProductCollection(products));
 			listener.OnInitialized(store, store);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,6 +13,8 @@ using Xunit;
 public abstract class Play {
 
 	protected Play() {
+		// The scripts format numbers in the device's language; the tests read them in English.
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Add();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;

@@ -1,7 +1,7 @@
 // Stand-in for Google Play Games (the GooglePlayGames plug-in) and the part of Unity's Social API
 // (UnityEngine.Social, UnityEngine.SocialPlatforms) that talks to it: a sign-in and game server kept in
 // memory for the process. Players sign in under the name the host gives, boards keep each player's
-// best (lowest) time in ms, achievements are recorded per player. Callbacks are called at once.
+// best (lowest) time in ms, achievements are printed. Callbacks are called at once.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -92,8 +92,6 @@ namespace GooglePlayGames {
 		static readonly Dictionary<string, string> players = new Dictionary<string, string>();
 		/// <summary>board -> each player's best score, in the order they were first reported.</summary>
 		static readonly Dictionary<string, List<Score>> boards = new Dictionary<string, List<Score>>();
-		/// <summary>player id -> achievement id -> progress.</summary>
-		static readonly Dictionary<string, Dictionary<string, double>> achievements = new Dictionary<string, Dictionary<string, double>>();
 
 		PlayGamesPlatform () {
 		}
@@ -106,26 +104,6 @@ namespace GooglePlayGames {
 		/// <summary>Host: signs the local player out (to sign in again, maybe as someone else).</summary>
 		public static void SignOut () {
 			localUser.authenticated = false;
-		}
-
-		/// <summary>Host: back to a fresh process: not activated, signed out, no players, scores or
-		/// achievements, default player and sign-in.</summary>
-		public static void Reset () {
-			activated = false;
-			SignOut();
-			players.Clear();
-			boards.Clear();
-			achievements.Clear();
-			playerId = "player";
-			playerName = "Player";
-			signInFails = false;
-		}
-
-		/// <summary>Host: the achievements recorded for that player, achievement id -> progress.</summary>
-		public static IReadOnlyDictionary<string, double> AchievementsOf (string id) {
-			Dictionary<string, double> recorded;
-			achievements.TryGetValue(id, out recorded);
-			return recorded ?? new Dictionary<string, double>();
 		}
 
 		/// <summary>The board's scores, best first. The time span is ignored: every score was made in
@@ -170,14 +148,13 @@ namespace GooglePlayGames {
 			callback(true);
 		}
 
-		/// <summary>Records the achievement's progress for the signed-in player (100 = unlocked) and
-		/// prints it; callback(false) when signed out.</summary>
+		/// <summary>Reports the achievement's progress for the signed-in player (100 = unlocked): it is
+		/// printed; callback(false) when signed out.</summary>
 		internal static void ReportProgress (string achievementID, double progress, Action<bool> callback) {
 			if (!localUser.authenticated) {
 				callback(false);
 				return;
 			}
-			Achievements(localUser.id)[achievementID] = progress;
 			Console.WriteLine("[achievement] " + localUser.userName + ": " + achievementID + " " + progress.ToString(CultureInfo.InvariantCulture) + "%");
 			callback(true);
 		}
@@ -207,15 +184,6 @@ namespace GooglePlayGames {
 		/// <summary>Best (lowest) first; ties stay in the order they were first reported.</summary>
 		static List<Score> Ranked (string board) {
 			return Board(board).OrderBy(s => s.value).ToList();
-		}
-
-		static Dictionary<string, double> Achievements (string id) {
-			Dictionary<string, double> recorded;
-			if (!achievements.TryGetValue(id, out recorded)) {
-				recorded = new Dictionary<string, double>();
-				achievements[id] = recorded;
-			}
-			return recorded;
 		}
 
 		internal class LocalUser : ILocalUser {

@@ -37,11 +37,6 @@ namespace UnityEngine {
 			Send(b, "OnTriggerEnter", a.GetComponent<Collider>());
 		}
 
-		public static void Exit(GameObject a, GameObject b) {
-			Send(a, "OnTriggerExit", b.GetComponent<Collider>());
-			Send(b, "OnTriggerExit", a.GetComponent<Collider>());
-		}
-
 		public static void Visible(GameObject go, bool visible) => Send(go, visible ? "OnBecameVisible" : "OnBecameInvisible");
 
 		/// <summary>Frames of the given length until that much real time has passed.</summary>
@@ -107,7 +102,7 @@ namespace UnityEngine {
 				return;
 			}
 			foreach (GameObject go in objects.Where(g => !g.kept && g.transform.parent == null).ToList()) go.Destroy();
-			SceneManager.active = new Scene(scenes[index].name, index);
+			SceneManager.active = new Scene(scenes[index].name);
 			filling = true;
 			try {
 				scenes[index].fill();
@@ -275,7 +270,7 @@ namespace UnityEngine {
 		public static float timeScale { get; set; } = 1f;
 	}
 
-	public enum KeyCode { None, Escape, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input {
 		public static bool GetKeyDown(KeyCode key) => Host.keys.Contains(key);
@@ -285,14 +280,10 @@ namespace UnityEngine {
 namespace UnityEngine.SceneManagement {
 	public struct Scene {
 		public string name { get; }
-		public int buildIndex { get; }
-		internal Scene(string name, int buildIndex) {
-			this.name = name;
-			this.buildIndex = buildIndex;
-		}
+		internal Scene(string name) => this.name = name;
 	}
 
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static class SceneManager {
 		internal static Scene active;

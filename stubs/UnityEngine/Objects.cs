@@ -20,8 +20,6 @@ namespace UnityEngine {
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
-		public static void Destroy(Object obj) => DestroyImmediate(obj);
-
 		public static void DestroyImmediate(Object obj) {
 			if (obj is GameObject go) go.Destroy();
 			else if (obj is Component c && c) c.Remove();
@@ -40,9 +38,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; }
-		public GameObject gameObject => this;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
@@ -123,9 +118,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-		public void BroadcastMessage(string methodName, object value = null) => gameObject.BroadcastMessage(methodName, value);
 
 		internal virtual bool isOn => true;
 

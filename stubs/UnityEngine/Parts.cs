@@ -89,21 +89,16 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastPlayed { get; private set; }
 
-		public void Play() {
-			isPlaying = true;
-			lastPlayed = clip;
-		}
+		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
+		public void PlayOneShot(AudioClip clip) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
 	public class ParticleSystem : Component {
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public class Renderer : Component {

@@ -111,7 +111,6 @@ namespace UnityEngine {
 		public static Color white => new Color(1, 1, 1);
 		public static Color red => new Color(1, 0, 0);
 		public static Color black => new Color(0, 0, 0);
-		public static Color clear => new Color(0, 0, 0, 0);
 
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
@@ -124,9 +123,6 @@ namespace UnityEngine {
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
-		public static float Min(float a, float b) => Math.Min(a, b);
-		public static float Max(float a, float b) => Math.Max(a, b);
-		public static float Abs(float f) => Math.Abs(f);
 	}
 
 	public static class Random {

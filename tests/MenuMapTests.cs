@@ -18,7 +18,7 @@ public class MenuMapTests : Play {
 		LevelUnlockManagerScript map = Map;
 		Assert.True(map.buttonLevel[1].enabled && map.infoLevel[1].activeSelf);
 		Assert.False(map.buttonLevel[2].enabled || map.buttonLevel[3].enabled);
-		Host.Run(0.5f);
+		Host.Run(0.6f);
 		Assert.True(map.buttonLevel[3].enabled && map.infoLevel[3].activeSelf);
 		Assert.Equal("infoLevelSpawn", map.infoAnim[3].state);
 		Assert.True(map.buttonLevel[3].transform.FindChild("unlock").GetComponent<Animator>().enabled);

@@ -188,53 +188,37 @@ namespace UnityEngine {
 		sealed class Routine {
 			public MonoBehaviour owner;
 			public string name;
-			public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			public IEnumerator steps;
 			public object wait;
 			public float until;
 			public int frame;
-			public Coroutine handle = new Coroutine();
 
 			public bool Ready(int now) => wait switch {
 				WaitForSeconds _ => Time.time >= until,
 				AsyncOperation op => op.isDone,
-				Coroutine c => c.done,
 				_ => now > frame,
 			};
 		}
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name) {
-			var r = new Routine { owner = owner, name = name };
-			r.stack.Push(routine);
+			var r = new Routine { owner = owner, name = name, steps = routine };
 			routines.Add(r);
 			Advance(r);
-			return r.handle;
+			return new Coroutine();
 		}
 
+		/// <summary>Runs the coroutine to its next yield, or removes it when it ends or throws.</summary>
 		static void Advance(Routine r) {
-			while (r.stack.Count > 0) {
-				IEnumerator e = r.stack.Peek();
-				bool more;
-				try {
-					more = e.MoveNext();
-				} catch {
-					routines.Remove(r);
-					throw;
-				}
-				if (!more) {
-					r.stack.Pop();
-					continue;
-				}
-				if (e.Current is IEnumerator inner) {
-					r.stack.Push(inner);
-					continue;
-				}
-				r.wait = e.Current;
-				r.frame = frameCount;
-				if (r.wait is WaitForSeconds w) r.until = Time.time + w.seconds;
-				return;
+			bool more = false;
+			try {
+				more = r.steps.MoveNext();
+			} finally {
+				if (!more) routines.Remove(r);
 			}
-			routines.Remove(r);
-			r.handle.done = true;
+			if (!more) return;
+			r.wait = r.steps.Current;
+			r.frame = frameCount;
+			if (r.wait is WaitForSeconds w) r.until = Time.time + w.seconds;
 		}
 
 		internal static void StopRoutines(MonoBehaviour owner, string name) =>
@@ -252,9 +236,7 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 
-	public sealed class Coroutine : YieldInstruction {
-		internal bool done;
-	}
+	public sealed class Coroutine : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction {
 		internal int scene;

@@ -72,6 +72,14 @@ public static class Scenes {
 		}
 	}
 
+	/// <summary>The gems offer, in the menu and in each level.</summary>
+	static PanelGemsScript Gems() {
+		PanelGemsScript gems = Add<PanelGemsScript>("PanelGems");
+		gems.mainGO = Panel("main", gems.gameObject);
+		Tap("close", gems.mainGO, gems.Close);
+		return gems;
+	}
+
 	/// <summary>The objects that survive scene loads stand in every scene; the first ones are kept.</summary>
 	static void Survivors() {
 		Add<GameSettingsScript>("GameSettings");
@@ -126,9 +134,7 @@ public static class Scenes {
 		menu.panelChallenge = Add<PanelChallengeScript>("PanelChallenge", menu.gameObject);
 		Wire(menu.panelChallenge, "medal");
 
-		PanelGemsScript gems = Add<PanelGemsScript>("PanelGems");
-		gems.mainGO = Panel("main", gems.gameObject);
-		Tap("close", gems.mainGO, gems.Close);
+		Gems();
 
 		PanelShopScript shop = Add<PanelShopScript>("PanelShop");
 		shop.menuManager = menu;
@@ -331,9 +337,7 @@ public static class Scenes {
 		start.goPanel = start.gameObject.AddComponent<Animator>();
 		Tap("go", start.gameObject, start.ClosePanel);
 
-		PanelGemsScript gems = Add<PanelGemsScript>("PanelGems");
-		gems.mainGO = Panel("main", gems.gameObject);
-		Tap("close", gems.mainGO, gems.Close);
+		PanelGemsScript gems = Gems();
 
 		PanelRezScript rez = Add<PanelRezScript>("Panel_rez");
 		rez.panelGems = gems;

@@ -109,9 +109,7 @@ namespace UnityEngine {
 			} finally {
 				filling = false;
 			}
-			foreach (GameObject go in objects.ToList()) {
-				if (go.activeInHierarchy) foreach (Component c in go.components.ToList()) c.Wake();
-			}
+			Wake(objects);
 			SceneManager.Loaded();
 		}
 
@@ -128,8 +126,11 @@ namespace UnityEngine {
 		internal static IEnumerable<GameObject> Tree(GameObject go) =>
 			new[] { go }.Concat(go.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
 
-		internal static void Activate(GameObject go) {
-			foreach (GameObject g in Tree(go).ToList()) {
+		internal static void Activate(GameObject go) => Wake(Tree(go));
+
+		/// <summary>Awake and OnEnable for the components of those objects that are active, in order.</summary>
+		static void Wake(IEnumerable<GameObject> gameObjects) {
+			foreach (GameObject g in gameObjects.ToList()) {
 				if (g.activeInHierarchy) foreach (Component c in g.components.ToList()) c.Wake();
 			}
 		}

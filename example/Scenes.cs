@@ -252,7 +252,10 @@ public static class Scenes {
 		player.AddComponent<CharacterController>();
 		player.AddComponent<PlayerController>();
 		player.AddComponent<GliderScript>();
-		Wire(player.AddComponent<GrounderScript>(), "tntGO", "grounderSlider", "canvasSlider");
+		GrounderScript grounder = player.AddComponent<GrounderScript>();
+		Wire(grounder, "tntGO", "grounderSlider", "canvasSlider");
+		grounder.tntGO.SetActive(false);
+		grounder.canvasSlider.SetActive(false);
 		player.AddComponent<NitroScript>();
 		ShieldPlayerScript shield = player.AddComponent<ShieldPlayerScript>();
 		Wire(shield, "shieldGO");

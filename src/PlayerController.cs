@@ -79,11 +79,12 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A new attempt: at the start, alive, normal speed, boosts usable again.
+	/// A new attempt: at the start, alive, normal speed, no shield, boosts usable again.
 	/// </summary>
 	void BackToStart () {
 		myTransform.position = startPosition;
 		speed = runSpeed;
+		boostScript.shieldScript.TakeHit();
 		dead = false;
 		boostScript.ResetBoost();
 	}

@@ -95,6 +95,7 @@ public class RuleTests : Play {
 		Assert.DoesNotContain(boost.Enemy, crab => crab.GetComponent<CrabeScript>().disabled);
 		Assert.True(boost.iconShield.material == null && boost.iconSleep.material == null && boost.iconSpeed.material == null);
 		Assert.Equal(10f, player.speed);
+		Assert.False(boost.shieldScript.shieldGO.activeSelf);
 		Host.Run(1.5f);
 		Assert.True(boosts.All(button => Find<Button>(button).interactable));
 		foreach (string button in boosts)

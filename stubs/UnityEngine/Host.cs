@@ -24,6 +24,8 @@ namespace UnityEngine {
 		static bool inFrame;
 		static int pendingLoad = -1;
 		static int frameCount;
+		// The running totals are kept in double, as Unity's own clock is, so long runs do not drift.
+		static double realtime, scaledTime;
 
 		/// <summary>Adds a scene to the build list; fill creates its objects and sets their fields.</summary>
 		public static void AddScene(string name, Action fill) => scenes.Add((name, fill));
@@ -47,9 +49,9 @@ namespace UnityEngine {
 		public static void Frame(float seconds = 0.02f) {
 			inFrame = true;
 			frameCount++;
-			Time.realtimeSinceStartup += seconds;
+			Time.realtimeSinceStartup = (float)(realtime += seconds);
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
+			Time.time = (float)(scaledTime += Time.deltaTime);
 
 			foreach (Component c in starting.ToList()) {
 				starting.Remove(c);

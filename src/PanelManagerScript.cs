@@ -13,8 +13,9 @@ public class PanelManagerScript : MonoBehaviour {
 	void Awake () {
 		// An empty handler keeps OnEscape non-null so Update can invoke it without a null check.
 		OnEscape += new CloseAll (NoNull);
-		// Reset on every scene load because the static flag outlives scenes.
+		// Reset on every scene load because the static flags outlive scenes.
 		alwaysHide = false;
+		open = false;
 	}
 	
 	void Start () {

@@ -28,5 +28,14 @@ public class PauseTests : Play {
 		Tap(pause.mainGO.transform, "menu");
 		Assert.Equal(9, Settings.MyLife);
 		Assert.Equal("loading", SceneManager.GetActiveScene().name);
+
+		Load("level_2");
+		level = Find<LevelDataScript>("LevelData");
+		level.StartTimer();
+		Host.Run(1.5f);
+		Host.Press(KeyCode.Escape);
+		Host.Frame();
+		Assert.True(Find<PanelPauseScript>("PanelPause").mainGO.activeSelf);
+		Assert.Equal("01", level.scText.text);
 	}
 }

@@ -18,7 +18,6 @@ public abstract class Play {
 		Scenes.Add();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
-		PanelManagerScript.open = false;
 		PanelRezScript.isShow = false;
 		if (GameObject.Find("GameSettings"))
 			Settings.challenge = false;

@@ -97,6 +97,7 @@ public class LevelDataScript : MonoBehaviour {
 		};
 		// Event name carries the level number, e.g. level 3 logs "Launch_3".
 		Firebase.Analytics.FirebaseAnalytics.LogEvent("Launch_"+level, parameters);
+		PlayerPrefs.SetInt("LastLevelLaunch", level);
 		scText.text = soixante[0];
 		mnText.text = soixante[0];
 	}

@@ -8,7 +8,7 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void MenuTabsHighlightOneFetchPricesOnceAndPlaceTheMap() {
-		PlayerPrefs.SetInt("LastLevelLaunch", 3);
+		Load("level_3");
 		Load("menu");
 		MenuManagerScript menu = Find<MenuManagerScript>("MenuManager");
 		Assert.Equal("mapPos", menu.mainAnim.state);

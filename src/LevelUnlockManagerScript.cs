@@ -75,15 +75,15 @@ public class LevelUnlockManagerScript : MonoBehaviour {
 					}
 					if(i == 8 && PlayerPrefs.GetInt("rateLater", 0) == 1 ) {
 						panelRate.Show();
-						if(googlePlay) {
-							googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.second_world);
-						}
+					}
+					if(i == 8 && googlePlay) {
+						googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.second_world);
 					}
 					if(i == 12 && PlayerPrefs.GetInt("rateLater", 0) == 1 ) {
 						panelRate.Show();
-						if(googlePlay) {
-							googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.third_world);
-						}
+					}
+					if(i == 12 && googlePlay) {
+						googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.third_world);
 					}
 						lastPos = i;
 					Invoke("JustUnlock", 0.5f);

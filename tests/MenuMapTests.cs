@@ -33,13 +33,13 @@ public class MenuMapTests : Play {
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_FIRST_WORLD_ID"));
 		Tap(rate.mainGO.transform, "later");
 
-		// Showing at 9 clears "later", so 13 in the same pass is skipped.
+		// Showing at 9 clears "later", so 13 in the same pass asks no rating but still gives its achievement.
 		PlayerPrefs.SetInt("newunlock_level_9", 1);
 		PlayerPrefs.SetInt("newunlock_level_13", 1);
 		Load("menu");
 		Assert.True(Find<PanelRateScript>("PanelRate").mainGO.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_SECOND_WORLD_ID"));
-		Assert.Equal(0, PlayerPrefs.GetInt("ACHIEVEMENT_THIRD_WORLD_ID"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_THIRD_WORLD_ID"));
 	}
 
 	[Fact]

@@ -56,7 +56,12 @@ public class GameSettingsScript : MonoBehaviour {
 
 	public int MyLife {
 		get { return PlayerPrefs.GetInt("MyLife", 10); }
-		set { Save("MyLife", value); }
+		set {
+			// Dropping from full starts the count toward the next life now, as LifeSettingsScript saves it.
+			if(MyLife >= 10 && value < 10)
+				PlayerPrefs.SetString("lifeValue", System.DateTime.Now.AddSeconds(900).ToBinary().ToString());
+			Save("MyLife", value);
+		}
 	}
 
 	public int MyShield {

@@ -47,4 +47,16 @@ public class LivesTests : Play {
 		Assert.Equal(17, Settings.MyLife);
 		Assert.False(lives.goTime.activeSelf);
 	}
+
+	[Fact]
+	public void LivesLostFromFullCountFromTheLoss() {
+		Deadline(-3600);
+		Load("level_1");
+		GameObject player = GameObject.Find("Voulpy");
+		Host.Enter(player, GameObject.Find("GroundKill"));
+		Host.Enter(player, GameObject.Find("GroundKill"));
+		Load("menu");
+		Assert.Equal(8, Settings.MyLife);
+		Assert.Matches("^(14:59|15:00)$", Find<LifeSettingsScript>("LifeSettings").valueTime.text);
+	}
 }

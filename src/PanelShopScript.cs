@@ -71,8 +71,7 @@ public class PanelShopScript : MonoBehaviour
                 Parameter[] Params = {
                   new Parameter("from", "gold")
                 };
-                // Uses the same event name as the 5000 pack.
-                FirebaseAnalytics.LogEvent("emerald_gold_medium", Params);
+                FirebaseAnalytics.LogEvent("emerald_gold_high", Params);
             }
             else
             {

@@ -56,11 +56,14 @@ public class ShopTests : Play {
 		TextWriter console = Console.Out;
 		StringWriter printed = new StringWriter();
 		Console.SetOut(printed);
+		Settings.MyDiamond = 700;
+		Tap(shop, "gold_50000");
 		Tap(rate.mainGO.transform, "rate");
 		Tap(quit.mainGO.transform, "yes");
 		Console.SetOut(console);
 		Assert.Contains("[app] open market://details?id=com.zenvatragames.lilkraken", printed.ToString());
 		Assert.Contains("[app] quit", printed.ToString());
+		Assert.Contains("[analytics] emerald_gold_high from=gold", printed.ToString());
 	}
 
 	[Fact]

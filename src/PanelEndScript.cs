@@ -165,7 +165,7 @@ public class PanelEndScript : MonoBehaviour {
 			starsPop (2);
 
             //Achievements
-            if (googlePlay) //android only
+            if (googlePlay && missions.missionsValided [0] == 1 && missions.missionsValided [1] == 1) //android only
                 googlePlay.UnlockAchievement(GooglePlayGamesScript.achievements.stars_3);
 
         }

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
@@ -29,5 +32,24 @@ public class MissionTests : Play {
 		Assert.Null(end.starsSprite[0].sprite);
 		Host.Run(1.3f);
 		Assert.Equal(new[] { "stars", "stars", null }, end.starsSprite.Select(s => s.sprite?.name));
+	}
+
+	[Fact]
+	public void TheThreeStarAchievementNeedsAllThreeMissions() {
+		Load("level_1");
+		PlayGamesPlatform.signInFails = false;
+		Find<GooglePlayGamesScript>("GooglePlayGames").Connect();
+		LevelDataScript level = Find<LevelDataScript>("LevelData");
+		level.StartTimer();
+		level.BoxExplode();
+		level.BoxExplode();
+		Host.Enter(GameObject.Find("Voulpy"), GameObject.Find("ButtonStop"));
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		Host.Run(2.5f);
+		Console.SetOut(console);
+		Assert.Equal(new[] { null, null, "stars" }, level.panelEnd.starsSprite.Select(s => s.sprite?.name));
+		Assert.DoesNotContain("ACHIEVEMENT_STARS_3_ID", printed.ToString());
 	}
 }

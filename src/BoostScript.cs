@@ -208,7 +208,7 @@ public class BoostScript : MonoBehaviour
             {
             	// Random.Range with integer bounds excludes 100, giving values 0 to 99.
             	randomRemove = Random.Range(0, 100);
-                if (randomRemove < 33 && Enemy[i].activeInHierarchy)
+                if (randomRemove < 33 && Enemy[i] && Enemy[i].activeInHierarchy)
                 {
                     nbrRemove++;
                     Enemy[i].BroadcastMessage("DisableEnemy");

@@ -225,7 +225,7 @@ public class GooglePlayGamesScript : MonoBehaviour {
 				names = names + posString[i] + space + ((user != null) ? TruncatString(user.userName).ToUpper() : "PhanNone"); 
 				// The stored value is milliseconds, so "12345" shows as 12.35 followed by the
 				// localised unit.
-				times +=((float.Parse(score.formattedValue))/1000f).ToString("n2")+LanguageScript.GetLowerString(36); 
+				times +=(score.value/1000f).ToString("n2")+LanguageScript.GetLowerString(36); 
 				i++;
 			}
 

@@ -288,7 +288,7 @@ public class LevelDataScript : MonoBehaviour {
 
 		// The next level is flagged as newly unlocked only if it is not unlocked yet and the run
 		// is not a challenge; the world map turns that flag into a real unlock.
-		if(PlayerPrefs.GetInt("unlock_level_" + (level + 1), 0) == 0 && !settings.challenge) {
+		if(PlayerPrefs.GetInt("unlock_level_" + (level + 1), 0) == 0 && (!settings || !settings.challenge)) {
 			if(level >= 4) {
 				// From level 4 on, clearing a new level sets the "freeRez" key to 0.
 				PlayerPrefs.SetInt("freeRez", 0);

@@ -167,10 +167,10 @@ public class LevelDataScript : MonoBehaviour {
 		minute = (int) (value/60);
 		seconde = (int) (value % 60);
 
-		// Minutes stay "00" until the first full minute. A run of 60 minutes or more would index
-		// past the 60-entry table.
+		// Minutes stay "00" until the first full minute; from 60 on, past the 60-entry table, they
+		// show as their number.
 		if(minute > 0) {
-			mnText.text = soixante[minute];
+			mnText.text = minute < 60 ? soixante[minute] : "" + minute;
 		}
 		scText.text = soixante[seconde];
 	}

@@ -93,7 +93,7 @@ public class PanelNoLifeScript : MonoBehaviour
     IEnumerator fakeTimer()
     {
         yield return new WaitForSeconds(1f);
-        timer.text = fake + pos;
+        timer.text = fake + pos.ToString("00");
         pos--;
         if (pos < 0)
         {

@@ -32,6 +32,7 @@ public class BenardVisibleScript : MonoBehaviour
 	void OnBecameInvisible() 
 	{
 		print("INVI");
+		StopCoroutine("LateVisible");
 		myAnimator.Play("Disappearance");
 		imageAnim.Play("hideChat");
 	}

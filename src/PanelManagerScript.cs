@@ -24,6 +24,10 @@ public class PanelManagerScript : MonoBehaviour {
 
 	void NoNull(){}
 
+	void OnDestroy () {
+		OnEscape -= NoNull;
+	}
+
     // Update is called once per frame
 	void Update () {
 		if(alwaysHide){

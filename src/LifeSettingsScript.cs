@@ -18,7 +18,7 @@ public class LifeSettingsScript : MonoBehaviour {
 	private int savSecondLeft;
 	private bool showTime;
 
-	private string str = ":";
+	private string colon = ":";
 	private string zero = "0";
 
 	void Awake() {
@@ -72,40 +72,38 @@ public class LifeSettingsScript : MonoBehaviour {
 	public void RefreshText()
 	{
 		TimeSpan timeLeft = lifeTime - DateTime.Now;
-		int c = 0;
+		int livesGained = 0;
 		int secondsPassed;
-		// Despite the names, this is the minutes part and the next is the seconds part of the
-		// remaining time.
-		int seconds = timeLeft.Minutes;
-		int seconds2 = timeLeft.Seconds;
+		int minutes = timeLeft.Minutes;
+		int seconds = timeLeft.Seconds;
 
 		if (timeLeft.TotalSeconds > 0) //time not passed
 		{
-			if(seconds < 10) {
+			if(minutes < 10) {
 				valueTime.text = zero;
 			}
 			else {
 				valueTime.text = "";
 			}
-			valueTime.text += seconds + str;
-			if(seconds2 < 10) {
+			valueTime.text += minutes + colon;
+			if(seconds < 10) {
 				valueTime.text += zero;
 			}
-			valueTime.text += seconds2;
+			valueTime.text += seconds;
 		}
 		else // time passed. get life
 		{
-			// Example: 1000 seconds overdue gives c = 2 lives and 100 seconds carried into the
-			// next deadline.
+			// Example: 1000 seconds overdue gives 2 lives and 100 seconds carried into the next
+			// deadline.
 			secondsPassed = (int)timeLeft.TotalSeconds * -1;
-			c = 1;
+			livesGained = 1;
 			if(secondsPassed > lifeFrequency) {
-				c += secondsPassed/lifeFrequency;
+				livesGained += secondsPassed/lifeFrequency;
 			}
 
 			// The cap only tops up to 10; a count already above 10 is left alone and the countdown
 			// hides.
-			if(settings.MyLife + c >= 10) {
+			if(settings.MyLife + livesGained >= 10) {
 				if(settings.MyLife < 10) {
 					settings.MyLife = 10;
 				}
@@ -113,9 +111,9 @@ public class LifeSettingsScript : MonoBehaviour {
 				goTime.SetActive(false);
 			}
 			else {
-				settings.MyLife += c;
+				settings.MyLife += livesGained;
 			}
-			c = 0;
+			livesGained = 0;
 
 			savSecondLeft = secondsPassed % lifeFrequency;
 			if(savSecondLeft < 0)
@@ -132,12 +130,12 @@ public class LifeSettingsScript : MonoBehaviour {
 
 	private DateTime ReadTimestamp(string key, DateTime defaultValue) {
 		// A missing key reads as "0" and falls back to the default.
-		var temp = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+		var binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
 
-		if (temp == 0)
+		if (binary == 0)
 			return defaultValue;
 
-		return DateTime.FromBinary(temp);
+		return DateTime.FromBinary(binary);
 	}
 
 	private void WriteTimestamp(string key, DateTime time) {

@@ -83,14 +83,14 @@ public class GooglePlayGamesScript : MonoBehaviour {
 
 	}
 
-	public void DefineTextChallenge (Text tmp , Text time) {
-		challenge_name = tmp;
-		challenge_time = time;
+	public void DefineTextChallenge (Text names , Text times) {
+		challenge_name = names;
+		challenge_time = times;
 	}
 
-	public void DefineText (Text tmp, Text timer) {
-		text_name = tmp;
-		text_time = timer;
+	public void DefineText (Text names, Text times) {
+		text_name = names;
+		text_time = times;
 	}
 
 	void Start () {
@@ -242,11 +242,11 @@ public class GooglePlayGamesScript : MonoBehaviour {
 	/// <summary>
 	/// Names longer than 12 characters are cut to their first 9. Names of up to 12 are kept whole.
 	/// </summary>
-	private string TruncatString (string tmp){
-		if (tmp.Length>12) {
-			return tmp.Substring (0, 9);
+	private string TruncatString (string name){
+		if (name.Length>12) {
+			return name.Substring (0, 9);
 		}
-		return tmp;
+		return name;
 	}
 
 	IUserProfile FindUser(IUserProfile[] users, string userid) {
@@ -336,42 +336,42 @@ public class GooglePlayGamesScript : MonoBehaviour {
 
 		// Seconds are converted to whole milliseconds by truncation, so 12.3456 becomes 12345.
 		long score_receive = (long) (score * 1000f);
-		string tmp = "tmp";
+		string leaderboardId = "tmp";
 		if (level == 1) {
-			tmp = "LEADERBOARD_LEVEL_1_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_1_ID";
 		} else if (level == 2) {
-			tmp = "LEADERBOARD_LEVEL_2_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_2_ID";
 		} else if (level == 3) {
-			tmp = "LEADERBOARD_LEVEL_3_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_3_ID";
 		} else if (level == 4) {
-			tmp = "LEADERBOARD_LEVEL_4_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_4_ID";
 		} else if (level == 5) {
-			tmp = "LEADERBOARD_LEVEL_5_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_5_ID";
 		} else if (level == 6) {
-			tmp = "LEADERBOARD_LEVEL_6_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_6_ID";
 		} else if (level == 7) {
-			tmp = "LEADERBOARD_LEVEL_7_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_7_ID";
 		} else if (level == 8) {
-			tmp = "LEADERBOARD_LEVEL_8_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_8_ID";
 		} else if (level == 9) {
-			tmp = "LEADERBOARD_LEVEL_9_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_9_ID";
 		} else if (level == 10) {
-			tmp = "LEADERBOARD_LEVEL_10_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_10_ID";
 		} else if (level == 11) {
-			tmp = "LEADERBOARD_LEVEL_11_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_11_ID";
 		} else if (level == 12) {
-			tmp = "LEADERBOARD_LEVEL_12_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_12_ID";
 		} else if (level == 13) {
-			tmp = "LEADERBOARD_LEVEL_13_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_13_ID";
 		} else if (level == 14) {
-			tmp = "LEADERBOARD_LEVEL_14_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_14_ID";
 		} else if (level == 15) {
-			tmp = "LEADERBOARD_LEVEL_15_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_15_ID";
 		} else if (level == 16) {
-			tmp = "LEADERBOARD_LEVEL_16_ID";
+			leaderboardId = "LEADERBOARD_LEVEL_16_ID";
 		}
 
-		Social.ReportScore(score_receive, tmp, (bool success) => {
+		Social.ReportScore(score_receive, leaderboardId, (bool success) => {
 			if (success) {
 				print("Good score submitted");
 			} else {

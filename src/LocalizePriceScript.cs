@@ -28,28 +28,28 @@ public class LocalizePriceScript : MonoBehaviour {
 	}
 
 	public void RefreshPrice() {
-		var p = CompleteProject.Purchaser.GetController();
+		var controller = CompleteProject.Purchaser.GetController();
 
 		// No store controller yet (not initialized), so the label keeps its current text.
-		if(p == null)
+		if(controller == null)
 			return;
 
 
 		string localized = string.Empty;
 		if(currID == id.tier_1)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableA).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableA).metadata.localizedPriceString;
 		else if(currID == id.tier_2)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableB).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableB).metadata.localizedPriceString;
 		else if(currID == id.tier_3)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableC).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableC).metadata.localizedPriceString;
 		else if(currID == id.tier_4)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableD).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableD).metadata.localizedPriceString;
 		else if(currID == id.tier_5)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableE).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableE).metadata.localizedPriceString;
 		else if(currID == id.tier_6)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableF).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableF).metadata.localizedPriceString;
 		else if(currID == id.tier_ads)
-			localized = p.products.WithID(CompleteProject.Purchaser.kProductIDConsumableG).metadata.localizedPriceString;
+			localized = controller.products.WithID(CompleteProject.Purchaser.kProductIDConsumableG).metadata.localizedPriceString;
 
 		// An empty price leaves the existing placeholder text in place.
 		if(localized != string.Empty)

@@ -19,7 +19,7 @@ public class PanelNoLifeScript : MonoBehaviour
     private GameSettingsScript settings;
     public PanelGemsScript panelGems;
     string fake = "14:";
-    int pos = 59;
+    int second = 59;
     // Use this for initialization
     void Awake()
     {
@@ -40,7 +40,7 @@ public class PanelNoLifeScript : MonoBehaviour
         // Stopped first so reopening never runs two countdown loops at once.
         StopCoroutine("fakeTimer");
         StartCoroutine("fakeTimer");
-        pos = 59;
+        second = 59;
 
         if (settings.MyDiamond < 12)
         {
@@ -93,11 +93,11 @@ public class PanelNoLifeScript : MonoBehaviour
     IEnumerator fakeTimer()
     {
         yield return new WaitForSeconds(1f);
-        timer.text = fake + pos.ToString("00");
-        pos--;
-        if (pos < 0)
+        timer.text = fake + second.ToString("00");
+        second--;
+        if (second < 0)
         {
-            pos = 59;
+            second = 59;
         }
         StartCoroutine("fakeTimer");
     }

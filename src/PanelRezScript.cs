@@ -134,20 +134,20 @@ public class PanelRezScript : MonoBehaviour
     /// Closest respawn point to the player; Vector3.zero when there is none.
     /// </summary>
     Vector3 FindNearest(){
-        Vector3 FindRez = Vector3.zero;
+        Vector3 nearest = Vector3.zero;
         float dist;
-        float distFind = -1f;
+        float nearestDist = -1f;
 
         for (int i = 0; i < allRespawn.Length; i++)
         {
             dist = (allRespawn[i].position - PlayerTransform.position).magnitude ;
-            if ((distFind < 0) || distFind > dist){
+            if ((nearestDist < 0) || nearestDist > dist){
                 
-                distFind = dist;
-                FindRez = allRespawn[i].position;
+                nearestDist = dist;
+                nearest = allRespawn[i].position;
             }
         }
-        return FindRez;
+        return nearest;
     }
 
     public void Hide()

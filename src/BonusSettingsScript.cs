@@ -44,7 +44,7 @@ public class BonusSettingsScript : MonoBehaviour
 
         // Each table holds increments per level, not totals: index 0 is the base value and later
         // entries are added as levels rise.
-        useTnt = new float[8];
+        useTnt = new float[maxLevel];
         
         useTnt[0] = 3;
         useTnt[1] = 0.2f;
@@ -55,7 +55,7 @@ public class BonusSettingsScript : MonoBehaviour
         useTnt[6] = 0.4f;
         useTnt[7] = 0.5f;
         
-        speedNitro = new int[8];
+        speedNitro = new int[maxLevel];
         speedNitro[0] = 22;
         speedNitro[1] = 1;
         speedNitro[2] = 1;
@@ -65,7 +65,7 @@ public class BonusSettingsScript : MonoBehaviour
         speedNitro[6] = 1;
         speedNitro[7] = 1;
         
-        durationNitro = new float[8];
+        durationNitro = new float[maxLevel];
         durationNitro[0] = 1.3f;
         durationNitro[1] = 0.1f;
         durationNitro[2] = 0.1f;
@@ -75,7 +75,7 @@ public class BonusSettingsScript : MonoBehaviour
         durationNitro[6] = 0.1f;
         durationNitro[7] = 0.1f;
         
-        speedSeagull = new int[8];
+        speedSeagull = new int[maxLevel];
         speedSeagull[0] = 24;
         speedSeagull[1] = 1;
         speedSeagull[2] = 1;
@@ -85,7 +85,7 @@ public class BonusSettingsScript : MonoBehaviour
         speedSeagull[6] = 1;
         speedSeagull[7] = 1;
         
-        durationSeagull = new float[8];
+        durationSeagull = new float[maxLevel];
         durationSeagull[0] = 2.3f;
         durationSeagull[1] = 0.1f;
         durationSeagull[2] = 0.1f;
@@ -95,7 +95,7 @@ public class BonusSettingsScript : MonoBehaviour
         durationSeagull[6] = 0.1f;
         durationSeagull[7] = 0.1f;
         
-        price = new int[8];
+        price = new int[maxLevel];
         price[0] = 5;
         price[1] = 10;
         price[2] = 100;

@@ -93,7 +93,7 @@ public class LevelDataScript : MonoBehaviour {
 	}
 	void Start() {
 		Firebase.Analytics.Parameter[] parameters = {
-			new Firebase.Analytics.Parameter("level", (long)(level))
+			new Firebase.Analytics.Parameter("level", level)
 		};
 		// Event name carries the level number, e.g. level 3 logs "Launch_3".
 		Firebase.Analytics.FirebaseAnalytics.LogEvent("Launch_"+level, parameters);
@@ -281,10 +281,10 @@ public class LevelDataScript : MonoBehaviour {
 	public void EndLevel() {
 		panelEnd.gameObject.SetActive(true);
 		// Emerald count passed here is only what was looted this run.
-		panelEnd.TimeGame(endTime, (int)(valueGold), newEm);
+		panelEnd.TimeGame(endTime, valueGold, newEm);
 
 		if(settings)
-			settings.MyGold += (int)(valueGold);
+			settings.MyGold += valueGold;
 
 		// The next level is flagged as newly unlocked only if it is not unlocked yet and the run
 		// is not a challenge; the world map turns that flag into a real unlock.
@@ -296,7 +296,7 @@ public class LevelDataScript : MonoBehaviour {
 			PlayerPrefs.SetInt("newunlock_level_" + (level + 1), 1);
 		}
 		Firebase.Analytics.Parameter[] parameters = {
-			new Firebase.Analytics.Parameter("endTime", (double)endTime)
+			new Firebase.Analytics.Parameter("endTime", endTime)
 		};
 		Firebase.Analytics.FirebaseAnalytics.LogEvent("Timer_level_"+idlevel, parameters);
 	}

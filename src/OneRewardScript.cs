@@ -167,7 +167,7 @@ public class OneRewardScript : MonoBehaviour {
 		float timing = 0.5f/(endBonus - startBonus);
 		int sav = 0;
 		while(startBonus < endBonus) {
-			animationTime += Time.deltaTime * 1f;
+			animationTime += Time.deltaTime;
 			sav = (int)startBonus;
 			// Lerp with a growing t speeds up; the cast to int plus the forced +1 below guarantees
 			// each step moves at least one unit, so the loop always ends.
@@ -258,7 +258,7 @@ public class OneRewardScript : MonoBehaviour {
 		float timing = 0.5f/(endResource - startResource);
 		int sav = 0;
 		while(startResource < endResource) {
-			animationTime += Time.deltaTime * 1f;
+			animationTime += Time.deltaTime;
 			sav = (int)startResource;
 			startResource = (int)Mathf.Lerp(startResource,endResource,animationTime);
 			if(sav == startResource) {

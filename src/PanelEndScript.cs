@@ -199,7 +199,7 @@ public class PanelEndScript : MonoBehaviour {
 			goldText.rectTransform.localPosition = new Vector3 (-152, 0, -32);
 			goldIcon.localPosition = new Vector3 (-24, 0, -32);
 			imageEmerald.color = Color.white;
-			textEmerald.text = "+" + (emerald);
+			textEmerald.text = "+" + emerald;
 		}
 
 

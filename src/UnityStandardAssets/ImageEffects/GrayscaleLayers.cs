@@ -40,7 +40,7 @@ namespace UnityStandardAssets.ImageEffects
 
 		Camera GetTmpCam()
 		{
-			if ((tmpCam == null))
+			if (tmpCam == null)
 			{
 				if (_camera==null) {
 					_camera = GetComponent<Camera>();

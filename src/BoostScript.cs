@@ -48,7 +48,7 @@ public class BoostScript : MonoBehaviour
     /// </summary>
     bool shieldActivated = false;
     bool monsterActivated = false;
-    bool speeddActivated = false;
+    bool speedActivated = false;
 
     GameSettingsScript settings;
     
@@ -167,12 +167,12 @@ public class BoostScript : MonoBehaviour
     /// </summary>
     public void ActivateSpeed()
     {
-        if (nbrSpeed > 0 && !speeddActivated)
+        if (nbrSpeed > 0 && !speedActivated)
         {
             particlesTransform.position = transformPlayer.position + new Vector3(0, 0.21f, 0);
             particleActivateBoost.Play();
 
-            speeddActivated = true;
+            speedActivated = true;
             settings.MySpeed--;
             playerController.SpeedBoost();
 
@@ -315,7 +315,7 @@ public class BoostScript : MonoBehaviour
     public void ResetBoost()
     {
         monsterActivated = false;
-        speeddActivated = false;
+        speedActivated = false;
         shieldActivated = false;
 
         iconShield.material = null;

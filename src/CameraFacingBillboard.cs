@@ -6,7 +6,7 @@ public class CameraFacingBillboard : MonoBehaviour
 	public bool reverse;
 	
 	Transform myTransform;
-	Transform cameraTransfom;
+	Transform cameraTransform;
 
 	void Awake() 
 	{
@@ -14,11 +14,11 @@ public class CameraFacingBillboard : MonoBehaviour
 		if (m_Camera == null) 
 		{
 			m_Camera = Camera.main;
-			cameraTransfom = m_Camera.transform;
+			cameraTransform = m_Camera.transform;
 		}
 		else
 		{
-			cameraTransfom = m_Camera.transform;
+			cameraTransform = m_Camera.transform;
 		}
 
 		myTransform = transform;
@@ -31,13 +31,13 @@ public class CameraFacingBillboard : MonoBehaviour
 	{
 		if (m_Camera != null && reverse == false)
 		{
-			myTransform.LookAt(myTransform.position + cameraTransfom.rotation * Vector3.back, cameraTransfom.rotation * Vector3.up);
+			myTransform.LookAt(myTransform.position + cameraTransform.rotation * Vector3.back, cameraTransform.rotation * Vector3.up);
 		}
 		else 
 		{
 
 			// Reverse turns the sprite to face away from the camera, showing its back to the view.
-			myTransform.LookAt(myTransform.position - cameraTransfom.rotation * Vector3.back, cameraTransfom.rotation * Vector3.up);
+			myTransform.LookAt(myTransform.position - cameraTransform.rotation * Vector3.back, cameraTransform.rotation * Vector3.up);
 		}
 	}
 }

@@ -222,7 +222,7 @@ public class GooglePlayGamesScript : MonoBehaviour {
 					times += jumpLine;
 				}
 
-				names = names + posString[i] + space + ((user != null) ? TruncatString(user.userName).ToUpper() : "PhanNone"); 
+				names = names + posString[i] + space + ((user != null) ? TruncateString(user.userName).ToUpper() : "PhanNone"); 
 				// The stored value is milliseconds, so "12345" shows as 12.35 followed by the
 				// localised unit.
 				times +=(score.value/1000f).ToString("n2")+LanguageScript.GetLowerString(36); 
@@ -242,7 +242,7 @@ public class GooglePlayGamesScript : MonoBehaviour {
 	/// <summary>
 	/// Names longer than 12 characters are cut to their first 9. Names of up to 12 are kept whole.
 	/// </summary>
-	private string TruncatString (string name){
+	private string TruncateString (string name){
 		if (name.Length>12) {
 			return name.Substring (0, 9);
 		}

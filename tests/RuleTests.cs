@@ -46,7 +46,7 @@ public class RuleTests : Play {
 	}
 
 	[Fact]
-	public void RevivePriceRespawnAndNoLifePriceKeepTheirMends() {
+	public void NoLifePriceTintAndReviveAtTheNearestPointFreeOnce() {
 		Load("level_1");
 		PanelNoLifeScript noLife = Find<PanelNoLifeScript>("Panel_life");
 		Settings.MyDiamond = 12;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -44,12 +42,8 @@ public class MissionTests : Play {
 		level.BoxExplode();
 		level.BoxExplode();
 		Host.Enter(GameObject.Find("Voulpy"), GameObject.Find("ButtonStop"));
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
 		Host.Run(2.5f);
-		Console.SetOut(console);
 		Assert.Equal(new[] { null, null, "stars" }, level.panelEnd.starsSprite.Select(s => s.sprite?.name));
-		Assert.DoesNotContain("ACHIEVEMENT_STARS_3_ID", printed.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("ACHIEVEMENT_STARS_3_ID"));
 	}
 }
